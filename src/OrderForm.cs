@@ -186,11 +186,11 @@ namespace RestaurantApp
             if (editForm.ShowDialog() == DialogResult.OK)
             {
                 LoadOrders();
-                // After the reload, the last row of the list is selected.
+                // After the reload, the first row, the newest order just opened, is selected.
                 if (dgvOrders.Rows.Count > 0)
                 {
                     dgvOrders.ClearSelection();
-                    dgvOrders.Rows[dgvOrders.Rows.Count - 1].Selected = true;
+                    dgvOrders.Rows[0].Selected = true;
                 }
             }
         }

@@ -1,0 +1,26 @@
+#!/usr/bin/env bash
+# Starts the program's local PostgreSQL on localhost:5433 (the port in src/App.config) and, the
+# first time, creates the database "restaurant" and loads db/restaurant.sql into it.
+set -euo pipefail
+here=$(cd "$(dirname "$0")" && pwd)
+port=5433
+data=/tmp/restaurant-pgdata
+PATH="$PATH:$(ls -d /usr/lib/postgresql/*/bin 2>/dev/null | tail -n 1)"
+as=()
+if [ "$(id -u)" = 0 ]; then as=(runuser -u postgres --); fi
+
+if [ ! -f "$data/PG_VERSION" ]; then
+    mkdir -p "$data"
+    if [ "$(id -u)" = 0 ]; then chown postgres "$data"; fi
+    "${as[@]}" initdb -D "$data" -U postgres --auth=trust -E UTF8 --locale=C.UTF-8 >/dev/null
+fi
+if ! "${as[@]}" pg_ctl -D "$data" status >/dev/null; then
+    "${as[@]}" pg_ctl -D "$data" -l "$data/server.log" -w \
+        -o "-p $port -k $data -c listen_addresses=localhost" start >/dev/null
+fi
+psql=(psql -h localhost -p "$port" -U postgres -v ON_ERROR_STOP=1 -q)
+if [ -z "$("${psql[@]}" -tAc "SELECT 1 FROM pg_database WHERE datname = 'restaurant'")" ]; then
+    "${psql[@]}" -c "CREATE DATABASE restaurant"
+    "${psql[@]}" -d restaurant -f "$here/restaurant.sql"
+fi
+echo "PostgreSQL is up on localhost:$port, database restaurant"
