@@ -37,8 +37,6 @@ namespace RestaurantApp
         {
             try
             {
-                if (cmbStatus.SelectedItem == null)
-                    throw new Exception("Выберите статус");
                 repo.UpdateItemStatus(item.OrderItemId, (string)cmbStatus.SelectedItem);
                 DialogResult = DialogResult.OK;
                 this.Close();
