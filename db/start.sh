@@ -14,10 +14,10 @@ if [ ! -f "$data/PG_VERSION" ]; then
     if [ "$(id -u)" = 0 ]; then chown postgres "$data"; fi
     "${as[@]}" initdb -D "$data" -U postgres --auth=trust -E UTF8 --locale=C.UTF-8 >/dev/null
 fi
-# A server stopped without cleaning up leaves postmaster.pid behind, and its number may belong to
-# another process by now: only a server that answers on the port counts as running.
+# A server stopped without cleaning up leaves its lock files behind, and the process number in them
+# may belong to another process by now: only a server that answers on the port counts as running.
 if ! pg_isready -q -h localhost -p "$port"; then
-    rm -f "$data/postmaster.pid"
+    rm -f "$data/postmaster.pid" "$data"/.s.PGSQL.*.lock
     "${as[@]}" pg_ctl -D "$data" -l "$data/server.log" -w \
         -o "-p $port -k $data -c listen_addresses=localhost" start >/dev/null
 fi
