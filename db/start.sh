@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Starts the program's local PostgreSQL on localhost:5433 (the port in src/App.config) and, the
-# first time, creates the database "restaurant" and loads db/restaurant.sql into it.
+# first time, creates the databases "restaurant" (the program's) and "restaurant_test" (the tests')
+# and loads db/restaurant.sql into each.
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 port=5433
@@ -22,8 +23,10 @@ if ! pg_isready -q -h localhost -p "$port"; then
         -o "-p $port -k $data -c listen_addresses=localhost" start >/dev/null
 fi
 psql=(psql -h localhost -p "$port" -U postgres -v ON_ERROR_STOP=1 -q)
-if [ -z "$("${psql[@]}" -tAc "SELECT 1 FROM pg_database WHERE datname = 'restaurant'")" ]; then
-    "${psql[@]}" -c "CREATE DATABASE restaurant"
-    "${psql[@]}" -d restaurant -f "$here/restaurant.sql"
-fi
-echo "PostgreSQL is up on localhost:$port, database restaurant"
+for db in restaurant restaurant_test; do
+    if [ -z "$("${psql[@]}" -tAc "SELECT 1 FROM pg_database WHERE datname = '$db'")" ]; then
+        "${psql[@]}" -c "CREATE DATABASE $db"
+        "${psql[@]}" -d "$db" -f "$here/restaurant.sql"
+    fi
+done
+echo "PostgreSQL is up on localhost:$port, databases restaurant and restaurant_test"
