@@ -11,7 +11,7 @@ namespace RestaurantApp
 {
     /// <summary>
     /// Dialog that adds or edits one dish. It sets DialogResult.OK only after the repository call
-    /// returns, so callers reload the list only after a save that went through.
+    /// returns, so OK means a save that went through.
     /// </summary>
     public class DishEditForm : Form
     {

@@ -11,7 +11,8 @@ namespace RestaurantApp
 {
     /// <summary>
     /// Main menu list with category, name and availability filters. Adding and editing are done in
-    /// DishEditForm, and the list is reloaded only when that dialog returns OK.
+    /// DishEditForm. The list is reloaded after an add only when that dialog returns OK, and after
+    /// an edit whatever it returns.
     /// </summary>
     public class DishForm : Form
     {
@@ -89,7 +90,7 @@ namespace RestaurantApp
 
         private void BtnAdd_Click(object sender, EventArgs e)
         {
-            var editForm = new DishEditForm();
+            using var editForm = new DishEditForm();
             if (editForm.ShowDialog() == DialogResult.OK)
             {
                 LoadDishes();
@@ -104,13 +105,12 @@ namespace RestaurantApp
                 return;
             }
             // The row's bound Dish is handed over directly, so the edit form writes into the same
-            // object the grid shows. The reload after OK replaces the list.
+            // object the grid shows, even on a save that fails. The list is reloaded whatever the
+            // dialog returns, so it shows what the database holds.
             var dish = (Dish)dgvDishes.CurrentRow.DataBoundItem;
-            var editForm = new DishEditForm(dish);
-            if (editForm.ShowDialog() == DialogResult.OK)
-            {
-                LoadDishes();
-            }
+            using var editForm = new DishEditForm(dish);
+            editForm.ShowDialog();
+            LoadDishes();
         }
 
         private void BtnDelete_Click(object sender, EventArgs e)

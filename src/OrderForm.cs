@@ -82,6 +82,9 @@ namespace RestaurantApp
             if (status == "Все" || string.IsNullOrEmpty(status))
                 status = "";
 
+            // Rebinding moves the current row to the first order, so the order that was current
+            // is made current again below, and the detail pane stays on it.
+            int? currentId = currentOrder?.OrderId;
             dgvOrders.DataSource = repo.GetAll(status, txtOrderSearch.Text);
 
             if (dgvOrders.Columns.Count > 0)
@@ -107,6 +110,10 @@ namespace RestaurantApp
                 if (dgvOrders.Columns["DiscountPct"] != null)
                     dgvOrders.Columns["DiscountPct"].Visible = false;
             }
+
+            var currentRow = dgvOrders.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => ((Order)r.DataBoundItem).OrderId == currentId);
+            if (currentRow != null)
+                dgvOrders.CurrentCell = currentRow.Cells["OrderId"];
         }
 
         private void LoadDishes()
@@ -182,14 +189,15 @@ namespace RestaurantApp
 
         private void BtnNewOrder_Click(object sender, EventArgs e)
         {
-            var editForm = new OrderEditForm();
+            using var editForm = new OrderEditForm();
             if (editForm.ShowDialog() == DialogResult.OK)
             {
                 LoadOrders();
-                // After the reload, the first row, the newest order just opened, is selected.
+                // After the reload, the first row, the newest order just opened, is made current and selected.
                 if (dgvOrders.Rows.Count > 0)
                 {
                     dgvOrders.ClearSelection();
+                    dgvOrders.CurrentCell = dgvOrders.Rows[0].Cells["OrderId"];
                     dgvOrders.Rows[0].Selected = true;
                 }
             }
@@ -253,7 +261,7 @@ namespace RestaurantApp
 
             var item = (OrderItem)dgvOrderItems.CurrentRow.DataBoundItem;
 
-            var editForm = new OrderItemEditForm(item);
+            using var editForm = new OrderItemEditForm(item);
             if (editForm.ShowDialog() == DialogResult.OK)
             {
                 // Both grids are reloaded only when the edit dialog returns OK. A cancelled edit
@@ -288,7 +296,7 @@ namespace RestaurantApp
                 return;
 
             // The total passed here comes from the order object loaded when the row was selected.
-            var payForm = new PaymentForm(currentOrder.OrderId, currentOrder.TotalAmount);
+            using var payForm = new PaymentForm(currentOrder.OrderId, currentOrder.TotalAmount);
             if (payForm.ShowDialog() == DialogResult.OK)
             {
                 // LoadOrders runs before UpdateOrderInfo so the rebinding can replace currentOrder

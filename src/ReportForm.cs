@@ -541,6 +541,8 @@ namespace RestaurantApp
             this.tabLowStock.Controls.Add(this.dgvLowStock);
             this.tabLowStock.Controls.Add(this.btnLowStockRefresh);
             this.tabLowStock.Location = new System.Drawing.Point(4, 22);
+            // The fill-docked grid starts below this padding, clear of the refresh button.
+            this.tabLowStock.Padding = new Padding(0, 45, 0, 0);
             this.tabLowStock.Name = "tabLowStock";
             this.tabLowStock.Size = new System.Drawing.Size(992, 574);
             this.tabLowStock.TabIndex = 4;

@@ -11,9 +11,13 @@ namespace RestaurantApp.Tests
     {
         private readonly OrderRepository repo = new OrderRepository();
 
-        /// <summary>The order screen with the given order chosen in its list, as a click does.</summary>
+        /// <summary>
+        /// The order screen with the given order chosen in its list, as a click does, below a newer
+        /// order that is the first row.
+        /// </summary>
         private OrderForm OrderScreen(int orderId)
         {
+            Db.NewOrder();
             var form = Shown(new OrderForm());
             SelectRow<Order>(Get<DataGridView>(form, "dgvOrders"), o => o.OrderId == orderId);
             return form;
@@ -53,8 +57,7 @@ namespace RestaurantApp.Tests
         public void NewOrderButtonSelectsTheOrderJustOpened()
         {
             var waiter = Db.NewEmployee();
-            Db.NewOrder();
-            var form = Shown(new OrderForm());
+            var form = OrderScreen(Db.NewOrder());
             WhenShown<OrderEditForm>(dialog =>
             {
                 Get<ComboBox>(dialog, "cmbWaiter").SelectedValue = waiter.EmployeeId;
@@ -145,6 +148,7 @@ namespace RestaurantApp.Tests
             Click(form, "btnPay");
 
             Assert.True(refused);
+            Assert.Equal("Сумма: 200.00 ₽", Get<Label>(form, "lblTotal").Text);
             Assert.Equal("200.00 card", Db.Exec("SELECT amount||' '||method FROM payment WHERE order_id = @p0", orderId));
         }
 

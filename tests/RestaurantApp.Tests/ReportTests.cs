@@ -53,6 +53,9 @@ namespace RestaurantApp.Tests
             Assert.Equal(360m, Rows(Grid("dgvWaiterStats"), "Официант", waiter.LastName + " Иван").Single()["Сумма (руб.)"]);
             Assert.Single(Rows(Grid("dgvPaymentMethods"), "Способ оплаты", "card"));
             Assert.Single(Rows(Grid("dgvLowStock"), "Ингредиент", ingredient));
+            Get<TabControl>(form, "tabControl").SelectedTab = Get<TabPage>(form, "tabLowStock");
+            var refresh = Get<Button>(form, "btnLowStockRefresh");
+            Assert.Same(refresh, refresh.Parent.GetChildAtPoint(new System.Drawing.Point(refresh.Left + 5, refresh.Top + 5)));
         }
 
         [Fact]
