@@ -193,7 +193,8 @@ namespace RestaurantApp
             if (editForm.ShowDialog() == DialogResult.OK)
             {
                 LoadOrders();
-                // After the reload, the first row, the newest order just opened, is made current and selected.
+                // After the reload, the first row, the newest order just opened, is made current
+                // and selected.
                 if (dgvOrders.Rows.Count > 0)
                 {
                     dgvOrders.ClearSelection();
