@@ -67,7 +67,6 @@ namespace RestaurantApp
         private void LoadDishes()
         {
             int catFilter = (int)cmbCategory.SelectedValue;
-            if (catFilter == 0) catFilter = 0;
             // Unchecked means no availability filter (null), not "unavailable only".
             bool? availableFilter = chkAvailable.Checked ? true : (bool?)null;
             var dishes = repo.GetAll(txtSearch.Text, catFilter, availableFilter);
