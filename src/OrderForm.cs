@@ -9,7 +9,7 @@ namespace RestaurantApp
     public class OrderForm : Form
     {
         private OrderRepository repo = new OrderRepository();
-        private OrderRepository dishRepo = new OrderRepository();
+        private DishRepository dishRepo = new DishRepository();
         private ClientRepository clientRepo = new ClientRepository();
         private EmployeeRepository empRepo = new EmployeeRepository();
         private Order currentOrder = null;
@@ -118,10 +118,7 @@ namespace RestaurantApp
 
         private void LoadDishes()
         {
-            // This local repository shadows the form's repo field and is used only to fill the
-            // dish list.
-            var repo = new DishRepository();
-            var dishes = repo.GetAll("", 0, true);
+            var dishes = dishRepo.GetAll("", 0, true);
 
             // DisplayMember and ValueMember are set before DataSource, so the list binds with the
             // right properties in one pass.
